@@ -1,7 +1,7 @@
 using strange.extensions.command.impl;
 using Assets.Project.Scripts.Model.GameModel;
 using Assets.Project.Scripts.Views;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 
 namespace Assets.Project.Scripts.Commands
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using strange.extensions.command.impl;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using Assets.Project.Scripts.Views;
 using UnityEngine.Cloud.Analytics;
 

@@ -1,6 +1,6 @@
 using strange.extensions.command.impl;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using Assets.Project.Scripts.Views;
 
 namespace Assets.Project.Scripts.Commands

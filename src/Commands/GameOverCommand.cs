@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Assets.Project.Scripts.Commands.Services;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using Assets.Project.Scripts.Views;
 using strange.extensions.command.impl;
 using UnityEngine.Cloud.Analytics;

@@ -1,5 +1,5 @@
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using strange.extensions.command.impl;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Project.Scripts.Model.Api;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using Random = System.Random;

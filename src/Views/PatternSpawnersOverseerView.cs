@@ -1,7 +1,6 @@
 using Assets.Project.Scripts.Model.Api;
 using Assets.Project.Scripts.Model.GameModel;
 using Assets.Project.Scripts.Views.Common;
-using Assets.Project.Scripts.Views.Common.Game;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using Assets.Project.Scripts.Model.Api;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.CrossSignals;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.CrossSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using Assets.Project.Scripts.Views.PageViews;
 using System.Collections.Generic;
 using System.Linq;
@@ -161,10 +161,10 @@ namespace Assets.Project.Scripts.Views
                 return;
             }
 
-            // Drops the current screen and requests the previous one; when that change comes
+            // Drops the current screen and takes off the previous one; when that change comes
             // through it is pushed again, so the stack ends up as before the last change.
             screensStack.Pop();
-            ChangeScreenAttempt.Dispatch(screensStack.Peek());
+            ChangeScreenAttempt.Dispatch(screensStack.Pop());
         }
 
         private void OnScreenInfoChanged(ScreenType type)

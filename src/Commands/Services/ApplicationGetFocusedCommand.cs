@@ -1,5 +1,5 @@
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.CrossSignals;
+using static Assets.Project.Scripts.Signals.CrossSignals;
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;

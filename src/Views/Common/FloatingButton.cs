@@ -20,8 +20,8 @@ namespace Assets.Project.Scripts.Views.Common
 
             counter += Time.deltaTime;
 
-            // Sin and Cos take radians, so one unit of counter spans many turns.
-            float rad = counter * 360f;
+            // One unit of counter is one turn; Sin and Cos take radians.
+            float rad = counter * 360f * Mathf.Deg2Rad;
 
             var offset = new Vector3(
                 Mathf.Sin(rad) * 3,

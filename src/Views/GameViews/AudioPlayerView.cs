@@ -1,6 +1,6 @@
 using Assets.Project.Scripts.Model.Api;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using strange.extensions.mediation.impl;
 
 namespace Assets.Project.Scripts.Views.GameViews

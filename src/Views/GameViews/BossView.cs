@@ -113,8 +113,8 @@ namespace Assets.Project.Scripts.Views.GameViews
             if (shot != null)
             {
                 TakeDamage(shot.damage);
-                // Each hit creates a coinPrefab instance at the shot position.
-                var blow = Instantiate(coinPrefab);
+                // Each hit creates a blowPrefab instance at the shot position.
+                var blow = Instantiate(blowPrefab);
                 blow.transform.position = col.transform.position;
             }
         }

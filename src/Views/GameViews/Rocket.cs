@@ -1,4 +1,4 @@
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 
 using System;
 using UnityEngine;

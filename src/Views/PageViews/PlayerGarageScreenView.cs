@@ -1,6 +1,6 @@
 using Assets.Project.Scripts.Model.GameModel;
 using Assets.Project.Scripts.Model.Api;
-using Assets.Project.Scripts.Signals.ViewSignals;
+using static Assets.Project.Scripts.Signals.ViewSignals;
 using GameHelpers.Localize;
 using System;
 using System.Collections.Generic;
@@ -137,9 +137,8 @@ namespace Assets.Project.Scripts.Views.PageViews
             coinsText.text = count.ToString();
 
             var dic = GameModel.DynamicData.GarageBuyDictionary.Value;
-            // Counts every entry in the dictionary whatever its value, so an id stored as false
-            // still adds to the owned figure.
-            int boughtCount = dic.Select(x => x.Value).Count();
+            // Only entries stored as true count: a refused buy is recorded as false.
+            int boughtCount = dic.Count(x => x.Value);
             int itemsCount = GameModel.ScriptableData.GarageItems.Length;
             // Shown as owned over total, for example 3/10.
             boughtCountText.text = boughtCount + "/" + itemsCount;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameHelpers;
 using Assets.Project.Scripts.Model.GameModel;
-using Assets.Project.Scripts.Signals.CrossSignals;
+using static Assets.Project.Scripts.Signals.CrossSignals;
 
 namespace Assets.Project.Scripts.Views.PageViews
 {

@@ -1,0 +1,32 @@
+// The host's part: a console program in place of the engine's player. Reads one command a line
+// until the input ends, and prints the screen after each.
+using System;
+
+namespace Assets.Project.Scripts.Example
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            Host.Launch();
+            // The splash screen gives way to the main menu.
+            Host.Wait(3f);
+            Console.Write(Host.Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (line.Trim().Length == 0)
+                {
+                    continue;
+                }
+                Console.WriteLine("> " + line.Trim());
+                if (!Host.Run(line))
+                {
+                    Console.WriteLine("Commands: tap <method>, wait <seconds>, swipe <items>, focus off, focus on");
+                    continue;
+                }
+                Console.Write(Host.Screen());
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Project.Scripts.Model.GameModel
+{
+    public enum GamePhaseType
+    {
+        Level,
+        Bonus,
+        Boss
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Project.Scripts.Model.GameModel
+{
+    public interface IGameModel
+    {
+        GameModelScriptableData ScriptableData { get; }
+        DynamicData DynamicData { get; }
+    }
+}

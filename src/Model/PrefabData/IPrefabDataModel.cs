@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.Project.Scripts.Model.PrefabData
+{
+    public interface IPrefabDataModel
+    {
+        GameObject[] Prefabs { get; }
+    }
+}

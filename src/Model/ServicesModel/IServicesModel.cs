@@ -1,0 +1,7 @@
+namespace Assets.Project.Scripts.Model.ServicesModel
+{
+    public interface IServicesModel
+    {
+        ServicesModelScriptableData ScriptableData { get; }
+    }
+}
