@@ -9,8 +9,10 @@ namespace Assets.Project.Scripts.Example
         public static void Main()
         {
             Host.Launch();
+            Host.Wait(1f);
+            Console.Write(Host.Screen());
             // The splash screen gives way to the main menu.
-            Host.Wait(3f);
+            Host.Wait(2f);
             Console.Write(Host.Screen());
             string line;
             while ((line = Console.ReadLine()) != null)

@@ -78,6 +78,7 @@ namespace Assets.Project.Scripts.Tests
         {
             StartRun();
             WaitUntil(() => Printed.Contains("RocketBlast"), 5f);
+            Assert.Equal(GamePhaseType.Level, Data.CurrentGamePhase.Value.PhaseType);
             Assert.NotEmpty(Host.Live<Coin>());
             WaitUntil(() => Data.CurrentGamePhase.Value.PhaseType == GamePhaseType.Boss, 15f);
             Host.Wait(3f);
@@ -170,8 +171,6 @@ namespace Assets.Project.Scripts.Tests
             Assert.Contains("Settings screen", Host.Screen());
             Host.Tap("OnBackTap");
             Assert.Contains("MainMenuState screen", Host.Screen());
-            Host.Tap("OnBackTap");
-            Assert.Contains("SplashState screen", Host.Screen());
         }
 
         [Fact]

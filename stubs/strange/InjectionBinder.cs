@@ -32,7 +32,7 @@ namespace strange.extensions.injector.impl
             return this;
         }
 
-        public InjectionBinding ToValue(object value)
+        internal InjectionBinding ToValue(object value)
         {
             isSingleton = true;
             instance = value;
@@ -77,7 +77,7 @@ namespace strange.extensions.injector.impl
             bindings.Remove(typeof(T));
         }
 
-        public bool HasBinding(Type type)
+        internal bool HasBinding(Type type)
         {
             return bindings.ContainsKey(type);
         }
