@@ -22,7 +22,16 @@ namespace Assets.Project.Scripts.Example
                     continue;
                 }
                 Console.WriteLine("> " + line.Trim());
-                if (!Host.Run(line))
+                bool known;
+                try
+                {
+                    known = Host.Run(line);
+                }
+                catch (Exception exception) when (exception is ArgumentException || exception is FormatException)
+                {
+                    known = false;
+                }
+                if (!known)
                 {
                     Console.WriteLine("Commands: tap <method>, wait <seconds>, swipe <items>, focus off, focus on");
                     continue;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Assets.Project.Scripts.Commands.Services;
 using Assets.Project.Scripts.Example;
@@ -44,8 +43,10 @@ namespace Assets.Project.Scripts.Tests
             Assert.Contains("Score: " + Data.CurrentScore.Value, Host.Screen());
             Assert.Equal(ship.x, Host.Live<CameraView>().Single().transform.position.x);
             Assert.Contains(Host.Live<Transform>(), t => t.name == "BackgroundTile(Clone)" && t.position.x > ship.x);
-            var blue = Get<IGameModel>().ScriptableData.LevelColors[(int)LevelColors.Blue].colors[3];
-            Assert.Equal(blue, Find("Backdrop").GetComponent<SpriteRenderer>().color);
+            WaitUntil(() => Data.CurrentGamePhase.Value.PhaseType == GamePhaseType.Bonus, 10f);
+            Host.Wait(1.1f);
+            var green = Get<IGameModel>().ScriptableData.LevelColors[(int)LevelColors.Green].colors[3];
+            Assert.Equal(green, Find("Backdrop").GetComponent<SpriteRenderer>().color);
         }
 
         [Fact]
@@ -189,7 +190,7 @@ namespace Assets.Project.Scripts.Tests
             Host.Swipe(-1);
             Host.Wait(1f);
             Host.Tap("TryBuyPosition");
-            Assert.Contains("  Coins: 10\n  ShipName: Arrow\n", Host.Screen());
+            Assert.Contains("  Coins: 10\n  ShipName: Arrow\n  Owned: 2/3\n", Host.Screen());
             Assert.DoesNotContain("Cost:", Host.Screen());
             Assert.Equal(1, Data.ShipSelectedID.Value);
             Host.Tap("OnBackTap");
@@ -284,7 +285,8 @@ namespace Assets.Project.Scripts.Tests
             Host.Wait(1f);
             Host.Tap("TryBuyPosition");
             UM_InAppPurchaseManager.SetProductOwnedForTests("no_ads");
-            Host.Tap("NoAddsTapSigTapped");
+            Host.Focus(false);
+            Host.Focus(true);
             var best = Data.CurrentBestScore.Value;
 
             Host.Launch();
@@ -295,15 +297,17 @@ namespace Assets.Project.Scripts.Tests
             Assert.False(Data.SoundEabled.Value);
             Assert.Equal(1, Data.InterstitialCounter.Value);
             Assert.Equal(1, Data.RewardedVideoCounter.Value);
-            Assert.False(Data.NoAdsPurchased.Value);
+            Assert.False(UM_InAppPurchaseManager.instance.IsProductPurchased("no_ads"));
+            Assert.True(Data.NoAdsPurchased.Value);
         }
 
         [Fact]
         public void HelpersForOtherCode()
         {
-            var list = new List<int> { 1, 2, 3, 4, 5 };
+            var list = Enumerable.Range(0, 20).ToList();
             Assert.Same(list, list.Shuffle());
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, list.OrderBy(i => i));
+            Assert.NotEqual(Enumerable.Range(0, 20), list);
+            Assert.Equal(Enumerable.Range(0, 20), list.OrderBy(i => i));
             Assert.Equal(new Color(0.5f, 0.5f, 0.5f), new Color(0f, 0f, 0f).Lerp(new Color(1f, 1f, 1f), 0.5f));
             Assert.Equal("zone", new ADCVideoZone("zone", ADCVideoZoneType.V4VC).zoneId);
             var client = new UnsupportedAppStateClient("unsupported");

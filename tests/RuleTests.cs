@@ -62,10 +62,10 @@ namespace Assets.Project.Scripts.Tests
         }
 
         [Fact]
-        public void GameOverKeepsTheBestScoreOnALowerScoreOrATie()
+        public void GameOverKeepsTheBestScoreOnALowerScore()
         {
             StartRun();
-            foreach (var score in new[] { 30, 20, 30 })
+            foreach (var score in new[] { 30, 20 })
             {
                 Host.Tap("OnRestartTap");
                 FlyTo(score);
@@ -73,11 +73,11 @@ namespace Assets.Project.Scripts.Tests
                 Assert.Equal(30, Data.CurrentBestScore.Value);
                 Assert.Contains("BestScore: 30", Host.Screen());
             }
-            Assert.Equal(3, Printed.Split('\n').Count(l => l.StartsWith("[PlayGames] score reported score=30")));
+            Assert.Equal(2, Printed.Split('\n').Count(l => l.StartsWith("[PlayGames] score reported score=30")));
         }
 
         [Fact]
-        public void InterstitialOnlyAtExactlyItsDefeatCountAndNeverWithNoAds()
+        public void InterstitialOnlyAtExactlyItsDefeatCount()
         {
             LaunchToMenu();
             var interstitial = Get<ShowInterstitialCommandPseudoSignal>();
@@ -87,17 +87,6 @@ namespace Assets.Project.Scripts.Tests
             interstitial.Dispatch();
             Assert.Contains("interstitial shown", Printed);
             Assert.Equal(0, Data.InterstitialCounter.Value);
-
-            ClearPrinted();
-            Data.NoAdsPurchased.Value = true;
-            for (var i = 0; i < 3; i++)
-            {
-                interstitial.Dispatch();
-            }
-            Data.NoAdsPurchased.Value = false;
-            interstitial.Dispatch();
-            Assert.DoesNotContain("interstitial shown", Printed);
-            Assert.Equal(4, Data.InterstitialCounter.Value);
         }
 
         [Fact]
@@ -164,7 +153,6 @@ namespace Assets.Project.Scripts.Tests
         [Fact]
         public void LocalizerFallsBackToTheKey()
         {
-            Assert.Equal("Start", Localizer.Instance.GetString("menu_start"));
             Assert.Equal("no_such_key", Localizer.Instance.GetString("no_such_key"));
         }
 

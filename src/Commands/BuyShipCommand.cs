@@ -45,11 +45,11 @@ namespace Assets.Project.Scripts.Commands
 					shipCost = garageItem.Cost;
 					if (GameModel.DynamicData.CurrentCoinCount.Value >= shipCost)
 					{
-						GameModel.DynamicData.CurrentCoinCount.Value -= shipCost;
 						buyDictionary [buyID] = true;
 						// The dictionary was changed in place, so it is assigned back to make the
 						// setter run.
 						GameModel.DynamicData.GarageBuyDictionary.Value = buyDictionary;
+						GameModel.DynamicData.CurrentCoinCount.Value -= shipCost;
 						PlayAudioSignal.Dispatch (AudioClipType.ShipOpen);
 					}
 				}
