@@ -181,6 +181,7 @@ namespace Assets.Project.Scripts.Tests
             Data.CurrentCoinCount.Value = 30;
             Host.Tap("CharacterTapSigTapped");
             Host.Wait(0.5f);
+            Host.Tap("TryBuyPosition");
             Assert.Contains("  Coins: 30\n  ShipName: Swift\n  Owned: 1/3\n", Host.Screen());
             Host.Swipe(2);
             Host.Wait(1f);

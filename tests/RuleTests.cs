@@ -74,6 +74,8 @@ namespace Assets.Project.Scripts.Tests
                 Assert.Contains("BestScore: 30", Host.Screen());
             }
             Assert.Equal(2, Printed.Split('\n').Count(l => l.StartsWith("[PlayGames] score reported score=30")));
+            Host.Wait(0.6f);
+            Assert.Contains("GameOver screen", Host.Screen());
         }
 
         [Fact]
@@ -113,13 +115,12 @@ namespace Assets.Project.Scripts.Tests
             Data.CurrentCoinCount.Value = 100;
             buy.Dispatch(0);
             Assert.Equal(100, Data.CurrentCoinCount.Value);
-            Assert.Contains("[Analytics] event ShipPurchased ID=0 Cost=0", Printed);
             Data.CurrentCoinCount.Value = 49;
             buy.Dispatch(2);
             Assert.Equal(49, Data.CurrentCoinCount.Value);
             Assert.False(Data.GarageBuyDictionary.Value[2]);
-            Assert.Contains("[Analytics] event ShipPurchased ID=2 Cost=50", Printed);
             Assert.DoesNotContain("ShipOpen", Printed);
+            Assert.DoesNotContain("ShipPurchased", Printed);
         }
 
         [Fact]
@@ -219,8 +220,11 @@ namespace Assets.Project.Scripts.Tests
         {
             LaunchToMenu();
             var button = new GameObject("Button").AddComponent<FloatingButton>().transform;
-            Host.Wait(10f);
-            Assert.True(button.localPosition.magnitude < 1f, button.localPosition.ToString());
+            foreach (var seconds in new[] { 0.5f, 10f })
+            {
+                Host.Wait(seconds);
+                Assert.Equal(3f, button.localPosition.magnitude, 2);
+            }
         }
     }
 }

@@ -33,8 +33,6 @@ namespace Assets.Project.Scripts.Commands
 				buyDictionary.Add (buyID, false);
 			}
 
-			// Stays 0 when the ship is already owned or no item matches; keeps the item cost even
-			// if coins are short.
 			int shipCost = 0;
 			if (!buyDictionary[buyID])
 			{
@@ -51,14 +49,13 @@ namespace Assets.Project.Scripts.Commands
 						GameModel.DynamicData.GarageBuyDictionary.Value = buyDictionary;
 						GameModel.DynamicData.CurrentCoinCount.Value -= shipCost;
 						PlayAudioSignal.Dispatch (AudioClipType.ShipOpen);
+						UnityAnalytics.CustomEvent ("ShipPurchased", new Dictionary<string, object>(){
+							{"ID", buyID},
+							{"Cost", shipCost },
+							});
 					}
 				}
 			}
-
-			UnityAnalytics.CustomEvent ("ShipPurchased", new Dictionary<string, object>(){
-				{"ID", buyID},
-				{"Cost", shipCost },
-				});
 		}
 	}
 }

@@ -5,9 +5,11 @@ namespace Assets.Project.Scripts.Views.Common
     public class FloatingButton : MonoBehaviour
     {
         private float counter;
+        private Vector3 basePosition;
 
         void Start ()
         {
+            basePosition = transform.localPosition;
         }
 
         void Update ()
@@ -28,9 +30,8 @@ namespace Assets.Project.Scripts.Views.Common
                 Mathf.Cos(rad) * 3,
                 0);
 
-            // Adds the offset each frame rather than setting it, so the position drifts by up to 3
-            // units per frame.
-            transform.localPosition += offset;
+            // Set from the starting place each frame, so the button circles 3 units around it.
+            transform.localPosition = basePosition + offset;
         }
     }
 }

@@ -27,6 +27,13 @@ namespace Assets.Project.Scripts.Views.GameViews
             GameModel.DynamicData.CurrentGamePhase.SubscribeWithInvoke(GamePhaseChanged);
         }
 
+        protected override void OnDestroy()
+        {
+            GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= OnStateChanged;
+            GameModel.DynamicData.CurrentGamePhase.ValueChangedEvent -= GamePhaseChanged;
+            base.OnDestroy();
+        }
+
         private void OnStateChanged(GameState state)
         {
             // Every state change restarts the timer; phase changes only toggle spawning and keep

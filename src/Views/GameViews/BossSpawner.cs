@@ -21,6 +21,12 @@ namespace Assets.Project.Scripts.Views.GameViews
             GameModel.DynamicData.CurrentGamePhase.ValueChangedEvent += PhaseChanged;
         }
 
+        protected override void OnDestroy()
+        {
+            GameModel.DynamicData.CurrentGamePhase.ValueChangedEvent -= PhaseChanged;
+            base.OnDestroy();
+        }
+
         private void PhaseChanged(GamePhase newPhase)
         {
             if (newPhase.PhaseType == GamePhaseType.Boss)

@@ -60,6 +60,12 @@ namespace Assets.Project.Scripts.Views.GameViews
 
         }
 
+        protected override void OnDestroy()
+        {
+            GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= OnStateChanged;
+            base.OnDestroy();
+        }
+
         private void Update()
         {
             // Destruction is deferred to Update so it does not happen inside the state change

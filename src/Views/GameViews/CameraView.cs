@@ -33,6 +33,12 @@ namespace Assets.Project.Scripts.Views.GameViews
             GameModel.DynamicData.ShipPosition.SubscribeWithInvoke(OnShipPosChanged); 
         }
 
+        protected override void OnDestroy()
+        {
+            GameModel.DynamicData.ShipPosition.ValueChangedEvent -= OnShipPosChanged;
+            base.OnDestroy();
+        }
+
         private void OnShipPosChanged(Vector3 pos)
         {
             var camPos = cameraPadding;

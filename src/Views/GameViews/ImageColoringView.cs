@@ -45,12 +45,12 @@ namespace Assets.Project.Scripts.Views.GameViews
                 return;
 
             var state = GameModel.DynamicData.CurrentGameState.Value;
-            // Outside play or pause, colours reset to the defaults, then the phase colour fade
-            // below still begins.
+            // Outside play or pause, colours reset to the defaults and no phase colour fade begins.
             if (state != GameState.GameState && state != GameState.Pause)
             {
                 StopAllCoroutines();
                 SetDefColor();
+                return;
             }
 
             LevelColors col = phase.LevelColors;

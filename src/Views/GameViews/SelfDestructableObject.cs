@@ -30,6 +30,12 @@ namespace Assets.Project.Scripts.Views.GameViews
       GameModel.DynamicData.CurrentGameState.ValueChangedEvent += new Action<GameState>(OnGameStateChanged);
     }
 
+    protected override void OnDestroy()
+    {
+      GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= new Action<GameState>(OnGameStateChanged);
+      base.OnDestroy();
+    }
+
     private void OnGameStateChanged(GameState state)
     {
       // Pausing, resuming from pause and game over keep the object alive; any other transition

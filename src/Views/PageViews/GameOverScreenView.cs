@@ -57,6 +57,8 @@ namespace Assets.Project.Scripts.Views.PageViews
       if (!this.isHidden)
         return;
       this.isHidden = false;
+      // A hide still waiting to deactivate the object would undo this show.
+      this.StopAllCoroutines();
       this.gameObject.SetActive(true);
       this.animator.SetTrigger("Show");
     }

@@ -82,7 +82,7 @@ namespace Assets.Project.Scripts.Views.PageViews
         {
             // Buying is ignored while the strip is being dragged, so a tap during a scroll cannot
             // buy a ship other than the one released on.
-            if (centeredItem != null && !centeredItem.Value.Bought && enabledCorrection)
+            if (centeredItem.Value != null && !centeredItem.Value.Bought && enabledCorrection)
             {
                 TryBuyGaragePositionSig.Dispatch(centeredItem.Value.Id);
                 // Refreshes the Bought flags and the cost button right away instead of waiting for
