@@ -130,7 +130,7 @@ namespace Assets.Project.Scripts.Views.Common
         {
 
             SpawnPattern newPattern = null;
-            var instanced = (GameObject) null;
+            GameObject instanced = null;
 
             var xPos = 0f;
             if (randomXOffset)

@@ -42,7 +42,7 @@ namespace Assets.Project.Scripts.Views.GameViews
       // still readable.
       instance.transform.position = transform.position;
       gameObject.transform.position = transform.position;
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
     }
   }
 }

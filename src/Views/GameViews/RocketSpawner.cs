@@ -22,7 +22,7 @@ namespace Assets.Project.Scripts.Views.GameViews
     {
       if (this.rocketPrefabs == null)
       {
-        UnityEngine.Debug.Log((object) "Error, no rockets in prefab list");
+        UnityEngine.Debug.Log("Error, no rockets in prefab list");
       }
       else
       {
@@ -35,7 +35,7 @@ namespace Assets.Project.Scripts.Views.GameViews
         gameObject.transform.localPosition = new Vector3(UnityEngine.Random.Range(-x / 2f, x / 2f), this.spawnZone.y, 0.0f);
         // Detached after placing so the rocket keeps its world position but no longer follows the
         // spawner.
-        gameObject.transform.parent = (Transform) null;
+        gameObject.transform.parent = null;
         Vector3 position = gameObject.transform.position;
         // Flattened to y = 0 in world space so every rocket travels in the ship's plane.
         position.y = 0.0f;

@@ -65,7 +65,7 @@ namespace Assets.Project.Scripts.Views.GameViews
       {
         // The timer keeps running during Pause and GameOver but the removal waits until the state
         // leaves them.
-        if ((double) destroyTimer <= (double) this.timeBeforeDestroy || this.GameModel.DynamicData.CurrentGameState.Value == GameState.GameOver || this.GameModel.DynamicData.CurrentGameState.Value == GameState.Pause)
+        if (destroyTimer <= this.timeBeforeDestroy || this.GameModel.DynamicData.CurrentGameState.Value == GameState.GameOver || this.GameModel.DynamicData.CurrentGameState.Value == GameState.Pause)
           return;
         gameObject.SmartDestroy();
       }

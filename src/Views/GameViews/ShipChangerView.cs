@@ -34,8 +34,8 @@ namespace Assets.Project.Scripts.Views.GameViews
     private void ScreenStateChanged(ScreenType state)
     {
       this.currentShipIDSelected = this.GameModel.DynamicData.ShipSelectedID.Value;
-      if ((bool) ((Object) this.instancedShip) && this.currentShipIDSelected != this.currentShipInstanced)
-        Destroy((Object) this.instancedShip);
+      if (this.instancedShip && this.currentShipIDSelected != this.currentShipInstanced)
+        Destroy(this.instancedShip);
       if (this.currentShipIDSelected == this.currentShipInstanced)
         return;
       // ShipSelectedID is used directly as an index into GarageItems, so it must be a valid index.

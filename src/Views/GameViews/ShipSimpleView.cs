@@ -88,7 +88,7 @@ namespace Assets.Project.Scripts.Views.GameViews
       {
         // A positive phase adds a sideways component along -z, a negative one along +z; example:
         // speed 5 and phase 1 give (5, 0, -5).
-        this.ToMoveVector += Vector3.back * (float)((phase > 0) ? 1 : -1) * this.ShipSpeed;
+        this.ToMoveVector += Vector3.back * ((phase > 0) ? 1 : -1) * this.ShipSpeed;
         this.targetToTurn = ((phase > 0) ? this.rotationAngle : -this.rotationAngle) + 90f;
       }
     }

@@ -41,7 +41,7 @@ namespace Assets.Project.Scripts.Views.PageViews
 
     protected void SetHiddenPosition()
     {
-      this.transform.localPosition = (Vector3) this.hiddenPos;
+      this.transform.localPosition = this.hiddenPos;
     }
   }
 }

@@ -76,7 +76,7 @@ namespace Assets.Project.Scripts.Views.PageViews
     private IEnumerator DelayedHide()
     {
       // 0.5 s is expected to cover the length of the "Hide" animation clip.
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
       this.gameObject.SetActive(false);
     }
   }

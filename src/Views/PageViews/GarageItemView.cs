@@ -38,23 +38,23 @@ namespace Assets.Project.Scripts.Views.PageViews
 
     public void Update()
     {
-      if ((double) Mathf.Abs(this.anchor.position.x - this.transform.position.x) < (double) this.width)
+      if (Mathf.Abs(this.anchor.position.x - this.transform.position.x) < this.width)
       {
         // num runs from 0 at the anchor to 1 at distance width; example: 25 units away gives 0.25,
         // scale 1.75 and lift 26.25.
         float num = Mathf.Abs(this.anchor.position.x - this.transform.position.x) / this.width;
         this.image.transform.localScale = new Vector3(1f + 1f - num, 1f + 1f - num, 0.0f);
         this.shadedImage.transform.localScale = new Vector3(1f + 1f - num, 1f + 1f - num, 0.0f);
-        this.image.rectTransform.anchoredPosition = (Vector2) new Vector3(0.0f, (1f - num) * 35f, 0.0f);
-        this.shadedImage.rectTransform.anchoredPosition = (Vector2) new Vector3(0.0f, (1f - num) * 35f, 0.0f);
+        this.image.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - num) * 35f);
+        this.shadedImage.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - num) * 35f);
       }
       else
       {
         // Beyond width, the item falls back to normal size and position.
         this.image.transform.localScale = new Vector3(1f, 1f, 0.0f);
         this.shadedImage.transform.localScale = new Vector3(1f, 1f, 0.0f);
-        this.image.rectTransform.anchoredPosition = (Vector2) new Vector3(0.0f, 0.0f, 0.0f);
-        this.shadedImage.rectTransform.anchoredPosition = (Vector2) new Vector3(0.0f, 0.0f, 0.0f);
+        this.image.rectTransform.anchoredPosition = new Vector2(0.0f, 0.0f);
+        this.shadedImage.rectTransform.anchoredPosition = new Vector2(0.0f, 0.0f);
       }
     }
   }
