@@ -27,12 +27,12 @@ namespace Assets.Project.Scripts.Views.GameViews
     public void Init()
     {
       destroyTimer = 0.0f;
-      GameModel.DynamicData.CurrentGameState.ValueChangedEvent += new Action<GameState>(OnGameStateChanged);
+      GameModel.DynamicData.CurrentGameState.ValueChangedEvent += OnGameStateChanged;
     }
 
     protected override void OnDestroy()
     {
-      GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= new Action<GameState>(OnGameStateChanged);
+      GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= OnGameStateChanged;
       base.OnDestroy();
     }
 
@@ -48,7 +48,7 @@ namespace Assets.Project.Scripts.Views.GameViews
       {
         // Unsubscribed here so a later state change cannot fire on an object already marked for
         // removal.
-        GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= new Action<GameState>(OnGameStateChanged);
+        GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= OnGameStateChanged;
         toBeDestroyed = true;
         prevState = state;
       }

@@ -28,7 +28,7 @@ namespace Assets.Project.Scripts.Views.GameViews
     public void Init()
     {
       // Re-checked on every screen change, because the selection can change on any screen.
-      GameModel.DynamicData.CurrentScreenState.SubscribeWithInvoke<ScreenType>(new System.Action<ScreenType>(ScreenStateChanged));
+      GameModel.DynamicData.CurrentScreenState.SubscribeWithInvoke(ScreenStateChanged);
     }
 
     private void ScreenStateChanged(ScreenType state)

@@ -67,14 +67,14 @@ namespace Assets.Project.Scripts.Views.GameViews
     {
       // SubscribeWithInvoke also runs the handler immediately, so the ship starts with the current
       // turn phase and game state applied.
-      GameModel.DynamicData.ShipTurnedPhase.SubscribeWithInvoke<int>(new Action<int>(this.OnShipTurnChanged));
-      GameModel.DynamicData.CurrentGameState.SubscribeWithInvoke<GameState>(new Action<GameState>(this.OnGameStateChanged));
+      GameModel.DynamicData.ShipTurnedPhase.SubscribeWithInvoke(this.OnShipTurnChanged);
+      GameModel.DynamicData.CurrentGameState.SubscribeWithInvoke(this.OnGameStateChanged);
     }
 
     protected override void OnDestroy()
     {
-      GameModel.DynamicData.ShipTurnedPhase.ValueChangedEvent -= new Action<int>(this.OnShipTurnChanged);
-      GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= new Action<GameState>(this.OnGameStateChanged);
+      GameModel.DynamicData.ShipTurnedPhase.ValueChangedEvent -= this.OnShipTurnChanged;
+      GameModel.DynamicData.CurrentGameState.ValueChangedEvent -= this.OnGameStateChanged;
       base.OnDestroy();
     }
 

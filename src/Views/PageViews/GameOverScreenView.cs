@@ -30,9 +30,9 @@ namespace Assets.Project.Scripts.Views.PageViews
     [PostConstruct]
     public void Init()
     {
-      GameModel.DynamicData.CurrentCoinCount.SubscribeWithInvoke<int>(new Action<int>(OnChangeCoins));
-      GameModel.DynamicData.CurrentScore.SubscribeWithInvoke<int>(new Action<int>(OnChangeScore));
-      GameModel.DynamicData.CurrentBestScore.SubscribeWithInvoke<int>(new Action<int>(OnChangeBestScore));
+      GameModel.DynamicData.CurrentCoinCount.SubscribeWithInvoke(OnChangeCoins);
+      GameModel.DynamicData.CurrentScore.SubscribeWithInvoke(OnChangeScore);
+      GameModel.DynamicData.CurrentBestScore.SubscribeWithInvoke(OnChangeBestScore);
       // Starts from the real active state so the first Show or Hide is not ignored.
       this.isHidden = !this.gameObject.activeInHierarchy;
     }

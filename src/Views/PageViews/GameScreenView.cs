@@ -30,10 +30,10 @@ namespace Assets.Project.Scripts.Views.PageViews
     [PostConstruct]
     public void Init()
     {
-      GameModel.DynamicData.CurrentCoinCount.SubscribeWithInvoke<int>(new Action<int>(this.OnCoinsCountChanged));
-      GameModel.DynamicData.CurrentScore.SubscribeWithInvoke<int>(new Action<int>(this.OnScoreCountChanged));
-      GameModel.DynamicData.CurrentGamePhase.SubscribeWithInvoke<GamePhase>(new Action<GamePhase>(this.OnPhaseChanged));
-      GameModel.DynamicData.CurrentBossHpNormalized.SubscribeWithInvoke<float>(new Action<float>(this.OnBossHPChanged));
+      GameModel.DynamicData.CurrentCoinCount.SubscribeWithInvoke(this.OnCoinsCountChanged);
+      GameModel.DynamicData.CurrentScore.SubscribeWithInvoke(this.OnScoreCountChanged);
+      GameModel.DynamicData.CurrentGamePhase.SubscribeWithInvoke(this.OnPhaseChanged);
+      GameModel.DynamicData.CurrentBossHpNormalized.SubscribeWithInvoke(this.OnBossHPChanged);
     }
 
     private void OnCoinsCountChanged(int count)
