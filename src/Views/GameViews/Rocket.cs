@@ -31,18 +31,18 @@ namespace Assets.Project.Scripts.Views.GameViews
 
     private void OnTriggerEnter(Collider col)
     {
-      IObstacle component = col.GetComponent<IObstacle>();
+      IObstacle obstacle = col.GetComponent<IObstacle>();
       // Anything not tagged as a Bullet, including the ship, passes through without effect.
-      if (component == null || component.ObstacleType != ObstacleType.Bullet)
+      if (obstacle == null || obstacle.ObstacleType != ObstacleType.Bullet)
         return;
       AudioSignal.Dispatch(AudioClipType.RocketBlast);
-      GameObject instance = UnityEngine.Object.Instantiate<GameObject>(CoinPrefab);
-      GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(blowPrefab);
+      GameObject coin = Instantiate(CoinPrefab);
+      GameObject blow = Instantiate(blowPrefab);
       // Both spawned objects are placed before this rocket is destroyed, while its position is
       // still readable.
-      instance.transform.position = transform.position;
-      gameObject.transform.position = transform.position;
-      UnityEngine.Object.Destroy(this.gameObject);
+      coin.transform.position = transform.position;
+      blow.transform.position = transform.position;
+      Destroy(this.gameObject);
     }
   }
 }

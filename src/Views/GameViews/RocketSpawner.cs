@@ -22,24 +22,23 @@ namespace Assets.Project.Scripts.Views.GameViews
     {
       if (this.rocketPrefabs == null)
       {
-        UnityEngine.Debug.Log("Error, no rockets in prefab list");
+        Debug.Log("Error, no rockets in prefab list");
       }
       else
       {
         // Random.Range with int arguments excludes the upper bound, so the index stays within the
         // array; an empty array still throws.
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.rocketPrefabs[UnityEngine.Random.Range(0, this.rocketPrefabs.Length)]);
-        gameObject.transform.parent = this.transform;
-        float x = this.spawnZone.x;
+        GameObject rocket = Instantiate(this.rocketPrefabs[UnityEngine.Random.Range(0, this.rocketPrefabs.Length)]);
+        rocket.transform.parent = this.transform;
         // Example: spawnZone.x of 10 gives x between -5 and 5 relative to the spawner.
-        gameObject.transform.localPosition = new Vector3(UnityEngine.Random.Range(-x / 2f, x / 2f), this.spawnZone.y, 0.0f);
+        rocket.transform.localPosition = new Vector3(UnityEngine.Random.Range(-this.spawnZone.x / 2f, this.spawnZone.x / 2f), this.spawnZone.y, 0.0f);
         // Detached after placing so the rocket keeps its world position but no longer follows the
         // spawner.
-        gameObject.transform.parent = null;
-        Vector3 position = gameObject.transform.position;
+        rocket.transform.parent = null;
+        Vector3 position = rocket.transform.position;
         // Flattened to y = 0 in world space so every rocket travels in the ship's plane.
         position.y = 0.0f;
-        gameObject.transform.position = position;
+        rocket.transform.position = position;
       }
     }
 

@@ -43,10 +43,10 @@ namespace Assets.Project.Scripts.Views.GameViews
 
     private void OnTriggerEnter(Collider col)
     {
-      IObstacle component = col.GetComponent<IObstacle>();
+      IObstacle obstacle = col.GetComponent<IObstacle>();
       // Only two pairings end the shot: a Bullet hitting the Boss, or an Obstacle-type shot
       // hitting the Ship.
-      if (component == null || !(component.ObstacleType == ObstacleType.Boss && this.obstacleType == ObstacleType.Bullet || component.ObstacleType == ObstacleType.Ship && this.obstacleType == ObstacleType.Obstacle))
+      if (obstacle == null || !(obstacle.ObstacleType == ObstacleType.Boss && this.obstacleType == ObstacleType.Bullet || obstacle.ObstacleType == ObstacleType.Ship && this.obstacleType == ObstacleType.Obstacle))
         return;
       // Removal is deferred to Update instead of destroying inside the physics callback.
       this.shouldBeDestroyed = true;

@@ -132,7 +132,7 @@ namespace Assets.Project.Scripts.Views.GameViews
       // Child objects are hidden on GameOver and DefaultState and shown in every other state.
       foreach (Transform child in transform)
       {
-        child.gameObject.gameObject.SetActive(state != GameState.GameOver && state != GameState.DefaultState);
+        child.gameObject.SetActive(state != GameState.GameOver && state != GameState.DefaultState);
       }
       previousGameState = state;
     }
@@ -151,8 +151,8 @@ namespace Assets.Project.Scripts.Views.GameViews
         ShipPositionChangedSig.Dispatch(transform.position);
       }
       // Turrets are pinned to a fixed world rotation regardless of the ship's banking.
-      foreach (GameObject mGameObject in turretObject)
-        mGameObject.transform.rotation = Quaternion.Euler(0.0f, 90f, 180f);
+      foreach (GameObject turret in turretObject)
+        turret.transform.rotation = Quaternion.Euler(0.0f, 90f, 180f);
       if (!shouldShoot)
         return;
       shootCurrentCooldown += Time.deltaTime;
@@ -166,10 +166,10 @@ namespace Assets.Project.Scripts.Views.GameViews
 
     private void Shoot()
     {
-      for (int mIndex = 0; mIndex < turretObject.Length; ++mIndex)
+      for (int i = 0; i < turretObject.Length; ++i)
       {
-        GameObject gameObject = Instantiate<GameObject>(shotPrefab);
-        gameObject.transform.position = turretObject[mIndex].transform.position;
+        GameObject shot = Instantiate<GameObject>(shotPrefab);
+        shot.transform.position = turretObject[i].transform.position;
       }
       PlayAudioSignal.Dispatch(AudioClipType.Shot);
     }
@@ -191,12 +191,12 @@ namespace Assets.Project.Scripts.Views.GameViews
       // Collisions count only while playing or paused.
       if (GameModel.DynamicData.CurrentGameState.Value != GameState.GameState && GameModel.DynamicData.CurrentGameState.Value != GameState.Pause)
         return;
-      IObstacle component = col.GetComponent<IObstacle>();
-      if (component == null || component.ObstacleType != ObstacleType.Obstacle)
+      IObstacle obstacle = col.GetComponent<IObstacle>();
+      if (obstacle == null || obstacle.ObstacleType != ObstacleType.Obstacle)
         return;
       ShipCollidedWithObstacleSig.Dispatch();
-      GameObject gameObject = Instantiate<GameObject>(blowPrefab);
-      gameObject.transform.position = transform.position;
+      GameObject blow = Instantiate<GameObject>(blowPrefab);
+      blow.transform.position = transform.position;
     }
 
     public ObstacleType ObstacleType

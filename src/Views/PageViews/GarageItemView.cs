@@ -40,13 +40,13 @@ namespace Assets.Project.Scripts.Views.PageViews
     {
       if (Mathf.Abs(this.anchor.position.x - this.transform.position.x) < this.width)
       {
-        // num runs from 0 at the anchor to 1 at distance width; example: 25 units away gives 0.25,
-        // scale 1.75 and lift 26.25.
-        float num = Mathf.Abs(this.anchor.position.x - this.transform.position.x) / this.width;
-        this.image.transform.localScale = new Vector3(1f + 1f - num, 1f + 1f - num, 0.0f);
-        this.shadedImage.transform.localScale = new Vector3(1f + 1f - num, 1f + 1f - num, 0.0f);
-        this.image.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - num) * 35f);
-        this.shadedImage.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - num) * 35f);
+        // normalizedDistance runs from 0 at the anchor to 1 at distance width; example: 25 units
+        // away gives 0.25, scale 1.75 and lift 26.25.
+        float normalizedDistance = Mathf.Abs(this.anchor.position.x - this.transform.position.x) / this.width;
+        this.image.transform.localScale = new Vector3(1f + 1f - normalizedDistance, 1f + 1f - normalizedDistance, 0.0f);
+        this.shadedImage.transform.localScale = new Vector3(1f + 1f - normalizedDistance, 1f + 1f - normalizedDistance, 0.0f);
+        this.image.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - normalizedDistance) * 35f);
+        this.shadedImage.rectTransform.anchoredPosition = new Vector2(0.0f, (1f - normalizedDistance) * 35f);
       }
       else
       {
