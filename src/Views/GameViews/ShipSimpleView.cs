@@ -83,13 +83,13 @@ namespace Assets.Project.Scripts.Views.GameViews
       this.ToMoveVector = Vector3.right * this.ShipSpeed;
 
       // Phase 0 means flying straight to the right, which is a yaw of 90 degrees.
-      if (phase == 0) this.targetToTurn = 90f;
+      if (phase == 0) this.targetToTurn = DefRotationAngle;
       else
       {
         // A positive phase adds a sideways component along -z, a negative one along +z; example:
         // speed 5 and phase 1 give (5, 0, -5).
         this.ToMoveVector += Vector3.back * ((phase > 0) ? 1 : -1) * this.ShipSpeed;
-        this.targetToTurn = ((phase > 0) ? this.rotationAngle : -this.rotationAngle) + 90f;
+        this.targetToTurn = ((phase > 0) ? this.rotationAngle : -this.rotationAngle) + DefRotationAngle;
       }
     }
 
@@ -176,7 +176,7 @@ namespace Assets.Project.Scripts.Views.GameViews
 
     private void SetDefRotation()
     {
-      targetToTurn = 90f;
+      targetToTurn = DefRotationAngle;
       transform.rotation = Quaternion.Euler(0.0f, targetToTurn, 0.0f);
       ToMoveVector = Vector3.right * ShipSpeed;
     }
