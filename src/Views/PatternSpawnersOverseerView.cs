@@ -9,7 +9,7 @@ namespace Assets.Project.Scripts.Views
     /// <summary>
     /// Resets every spawner whenever play starts.
     /// </summary>
-    public class PatternSpawnersOverseerView : global::strange.extensions.mediation.impl.View
+    public class PatternSpawnersOverseerView : strange.extensions.mediation.impl.View
     {
         [Inject]
         public IGameModel GameModel { get; set; }

@@ -15,7 +15,7 @@ namespace Assets.Project.Scripts.Views
     /// Turns UI button taps into signals and shows only the view matching the current screen,
     /// keeping a history for going back.
     /// </summary>
-    public class UIViewEngine : global::strange.extensions.mediation.impl.View
+    public class UIViewEngine : strange.extensions.mediation.impl.View
     {
         [Inject]
         public ChangeScreenAttemptSignal ChangeScreenAttempt { get; set; }

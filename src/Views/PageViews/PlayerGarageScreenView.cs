@@ -16,8 +16,8 @@ namespace Assets.Project.Scripts.Views.PageViews
     /// </summary>
     public class PlayerGarageScreenView : BaseView
     {
-        public sealed class TryBuyGaragePositionSignal : global::strange.extensions.signal.impl.Signal<System.Int32> { }
-        public sealed class ShipSelectedSignal : global::strange.extensions.signal.impl.Signal<System.Int32> { }
+        public sealed class TryBuyGaragePositionSignal : strange.extensions.signal.impl.Signal<int> { }
+        public sealed class ShipSelectedSignal : strange.extensions.signal.impl.Signal<int> { }
         [Inject]
         public PlayAudioSignal AudioSignal { get; set; }
         [Inject]
