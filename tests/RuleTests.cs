@@ -15,7 +15,7 @@ using Xunit;
 namespace Assets.Project.Scripts.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules, branches and error paths that the features rest on.
     /// </summary>
     public class RuleTests : GameTest
     {

@@ -14,9 +14,9 @@ using Xunit;
 namespace Assets.Project.Scripts.Tests
 {
     /// <summary>
-    /// One test for each job the game offers, as a player reaches it.
+    /// One test for each feature the game offers, as a player reaches it.
     /// </summary>
-    public class JobTests : GameTest
+    public class FeatureTests : GameTest
     {
         [Fact]
         public void LaunchShowsSplashThenMenuAndStartsServices()
