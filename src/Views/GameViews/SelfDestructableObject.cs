@@ -1,7 +1,6 @@
 using Assets.Project.Scripts.Model.GameModel;
 using Assets.Project.Scripts.Views.Common;
 
-using System;
 using UnityEngine;
 
 using strange.extensions.mediation.impl;

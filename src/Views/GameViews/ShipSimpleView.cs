@@ -3,7 +3,6 @@ using Assets.Project.Scripts.Model.Api;
 using static Assets.Project.Scripts.Signals.ViewSignals;
 using Assets.Project.Scripts.Views.Common;
 
-using System;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 

@@ -1,6 +1,5 @@
 using Assets.Project.Scripts.Model.GameModel;
 using System.Collections;
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Project.Scripts.Model.Api;
