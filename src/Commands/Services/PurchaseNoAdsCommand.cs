@@ -58,7 +58,7 @@ namespace Assets.Project.Scripts.Commands.Services
             {
                 GameModel.DynamicData.NoAdsPurchased.Value = true;
                 // Logs a fixed amount of 2 USD, whatever the store charged.
-                UnityAnalytics.Transaction("NoAds", 2m, "USD", null, null);
+                UnityAnalytics.Transaction("NoAds", new decimal(2), "USD", null, null);
             }
         }
     }
